@@ -56,10 +56,14 @@ namespace BradeVel.BaseClasses.EditDriver
 			return( m_DefaultTbl[ strKey ] ) ;
 		}
 
+		static bool InList( string strList , string strName )
+		{
+			return( strList.Contains( " " + strName + " " ) ) ;
+		}
+
 		static bool IsArea( string strName , bool bBit )
 		{
-			string s = " " + strName + " " ;
-			return( !( bBit ? s_strWordArea : s_strBitArea ).Contains( s ) ) ;
+			return( !InList( bBit ? s_strWordArea : s_strBitArea , strName ) ) ;
 		}
 
 		/// <returns>0：正常終了　0以外：エラー終了</returns>
@@ -109,7 +113,7 @@ namespace BradeVel.BaseClasses.EditDriver
 			}
 
 			UInt32 uiNumber ;
-			NumberStyles style = s_strHexArea.Contains( " " + strArea + " " ) ? NumberStyles.AllowHexSpecifier : NumberStyles.None ;
+			NumberStyles style = InList( s_strHexArea , strArea ) ? NumberStyles.AllowHexSpecifier : NumberStyles.None ;
 			if( !UInt32.TryParse( s , style , null , out uiNumber ) )
 			{
 				return( 1 ) ;
@@ -133,7 +137,7 @@ namespace BradeVel.BaseClasses.EditDriver
 			}
 			UInt32 uiNumber = BitConverter.ToUInt32( bItem , 3 ) ;
 			string s = ( bItem[ 0 ] != 0 ) ? bItem[ 0 ] + "/" : "" ;
-			s += strArea + uiNumber.ToString( s_strHexArea.Contains( " " + strArea + " " ) ? "X" : "D" ) ;
+			s += strArea + uiNumber.ToString( InList( s_strHexArea , strArea ) ? "X" : "D" ) ;
 			if( bItem[ 1 ] != 0xFF )
 			{
 				s += "." + bItem[ 1 ].ToString( "X" ) ;
