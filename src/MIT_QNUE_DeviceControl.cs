@@ -500,7 +500,6 @@ namespace BradeVel.Drivers.MIT_QNUE
                     string s ;
 
                     bBit = Group == "guibitdevice" ? true : false ;
-                    Byte bDeviceType = 0x00 ;
 
                     strAddress = (string)m_api["dev,address"];
                     if( ( strAddress != null ) &&
@@ -515,9 +514,7 @@ namespace BradeVel.Drivers.MIT_QNUE
                             // key. It is cast to Int32 because the table was filled with int keys,
                             // and a boxed Byte key would not match a boxed Int32 key in a
                             // Hashtable.
-                            bDeviceType = bDeviceItem[ 2 ] ;
-
-                            s = ( string )m_Tbl[ ( Int32 )bDeviceType ] ;
+                            s = ( string )m_Tbl[ ( Int32 )bDeviceItem[ 2 ] ] ;
                             // Codes missing from this group's table fall through to the default
                             // address, so stored addresses from another area kind are not shown.
                             if( ( s != null ) && ( s.Length > 0x00 ) )
@@ -526,8 +523,7 @@ namespace BradeVel.Drivers.MIT_QNUE
                                 Int32 i = strAddress.IndexOf( '/' ) ;
                                 if( i != -1 )
                                 {
-                                    string s2 = strAddress.Substring( 0x00 , i ) ;
-                                    udUnitNo.Value = Convert.ToDecimal( s2 ) ;
+                                    udUnitNo.Value = Convert.ToDecimal( strAddress.Substring( 0x00 , i ) ) ;
                                     udUnitNo.Update();
                                     strAddress = strAddress.Substring( i + 1 ) ;
                                 }
@@ -691,10 +687,9 @@ namespace BradeVel.Drivers.MIT_QNUE
 
         void AddAddressString( string strAdd )
         {
-            TextBox thisEditAddress = EditAddress ;
-            int i = thisEditAddress.SelectionStart ;
-            int iLength = thisEditAddress.SelectionLength ;
-            string s = thisEditAddress.Text.ToString() ;
+            int i = EditAddress.SelectionStart ;
+            int iLength = EditAddress.SelectionLength ;
+            string s = EditAddress.Text.ToString() ;
 
             // Typed keys replace the current selection, like normal typing in a text box.
             if( iLength > 0x00 )
@@ -702,10 +697,10 @@ namespace BradeVel.Drivers.MIT_QNUE
                 s = s.Remove( i , iLength ) ;
             }
             s = s.Insert( i , strAdd ) ;
-            thisEditAddress.Text = s ;
+            EditAddress.Text = s ;
             // The caret moves past the inserted text so that keys add on in order.
-            thisEditAddress.Select( i + strAdd.Length , 0 ) ;
-            thisEditAddress.Focus() ;
+            EditAddress.Select( i + strAdd.Length , 0 ) ;
+            EditAddress.Focus() ;
         }
 
         private void udUnitNo_KeyPress(object sender, KeyPressEventArgs e)
