@@ -473,7 +473,7 @@ namespace BradeVel.Drivers.MIT_QNUE
                         strAddress = udUnitNo.Value.ToString() + "/" ;
                     }
                     strAddress = strAddress + ComboDeviceType.Text + EditAddress.Text ;
-                    bBit = Group == "guibitdevice" ? true : false ;
+                    bBit = Group == "guibitdevice" ;
                     // The entry is parsed and then re-rendered by the driver, so what gets stored
                     // is the driver's own spelling of the address, not the raw keypad text.
                     // Entries longer than 32 characters are refused before the driver sees them.
@@ -499,7 +499,7 @@ namespace BradeVel.Drivers.MIT_QNUE
                 {
                     string s ;
 
-                    bBit = Group == "guibitdevice" ? true : false ;
+                    bBit = Group == "guibitdevice" ;
 
                     strAddress = (string)m_api["dev,address"];
                     if( ( strAddress != null ) &&
@@ -609,17 +609,17 @@ namespace BradeVel.Drivers.MIT_QNUE
 
         void Button_Click( object sender , EventArgs e )
         {
-            if( ( Button )sender == BtnEnt )
+            if( sender == BtnEnt )
             {
                 ActionEnter() ;
                 return ;
             }
-            if( ( Button )sender == BtnClr )
+            if( sender == BtnClr )
             {
                 ActionClear() ;
                 return ;
             }
-            if( ( Button )sender == BtnBack )
+            if( sender == BtnBack )
             {
                 ActionBack() ;
                 return ;
@@ -634,7 +634,7 @@ namespace BradeVel.Drivers.MIT_QNUE
         {
             int i = EditAddress.SelectionStart ;
             int iLength = EditAddress.SelectionLength ;
-            string s = EditAddress.Text.ToString() ;
+            string s = EditAddress.Text ;
 
             // With the caret at the start and nothing selected, there is nothing to delete.
             if( ( iLength == 0x00 ) && ( i == 0 ) )
@@ -689,7 +689,7 @@ namespace BradeVel.Drivers.MIT_QNUE
         {
             int i = EditAddress.SelectionStart ;
             int iLength = EditAddress.SelectionLength ;
-            string s = EditAddress.Text.ToString() ;
+            string s = EditAddress.Text ;
 
             // Typed keys replace the current selection, like normal typing in a text box.
             if( iLength > 0x00 )
